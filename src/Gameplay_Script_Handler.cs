@@ -85,6 +85,9 @@ public class Gameplay_Script_Handler : MonoBehaviour {
     public CameraFilterPack_TV_BrokenGlass2 bulletsBrokenGlassEffect;
     void Awake(){
 		gsh = this;
+		totalLevels = new GameObject[totalLevels_Parent.transform.childCount];
+		for (int i = 0; i < totalLevels.Length; i++)
+			totalLevels[i] = totalLevels_Parent.transform.GetChild(i).gameObject;
 		AudioListener.volume = 1f;
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.playMusic_Sound (SoundManager_Script._instance.gpSound);

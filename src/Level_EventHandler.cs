@@ -307,11 +307,9 @@ public class Level_EventHandler : MonoBehaviour {
 				allyTemp.GetComponent<AI>().followPlayer=false;
 				allyTemp.GetComponent<CharacterDamage>().hitPoints=200;
 			}
-			// This call returns only after all remaining allies are spawned, so alliesSpawned is
-			// already at its final count by the next line.
+			// Each ally takes the route at its own index, before the call below spawns the rest.
+			if(alliesWayPoints.Length>0){allyTemp.GetComponent<AI>().waypointGroup=alliesWayPoints[alliesSpawned-1];}
 			spawnAlliesNPC();
-
-			if(alliesWayPoints.Length>0){allyTemp.GetComponent<AI>().waypointGroup=wayPoints[alliesSpawned];}	
 		}
 	}
 

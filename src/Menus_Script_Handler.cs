@@ -102,6 +102,11 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 
 
         msh = this;
+        level = new GameObject[levelParent.transform.childCount];
+        for (int i = 0; i < level.Length; i++)
+        {
+            level[i] = levelParent.transform.GetChild(i).gameObject;
+        }
 		AudioListener.volume = 1f;
         // The scroll start position is stored once here, so playButton always offsets from this
         // value and repeated visits do not add up.

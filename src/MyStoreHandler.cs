@@ -146,12 +146,12 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
 			PlayerPrefs.SetInt("unlockLevel",Menus_Script_Handler.msh.level.Length); 
 			Menus_Script_Handler.msh.levelCheck();
 			ConsoliGSSUtills.removeAds();
-			StoreHandler_Wrapper.shw.checkStore();
 
 			for(int i = 0; i < 8;i++)
 			{
 				PlayerPrefs.SetInt(MyGameConstants.weapon + i,1);
 			}
+			StoreHandler_Wrapper.shw.checkStore();
 
 			print("unlockLevel = "+PlayerPrefs.GetInt(MyGameConstants.unlockedLevels));
 		}
