@@ -46,7 +46,7 @@ namespace UnityEngine
 			foreach (var name in new[] { "FixedUpdate", "Update" })
 				foreach (var mb in Live()) if (mb.live) mb.Send(name);
 			foreach (var r in routines.ToArray())
-				if (routines.Contains(r) && r.frame < frame && now >= r.until) r.MoveNext();
+				if (routines.Contains(r) && r.frame < frame && now + 1e-4 >= r.until) r.MoveNext();
 			foreach (var mb in Live()) if (mb.live) mb.Send("LateUpdate");
 			EndOfFrame();
 		}
