@@ -28,6 +28,8 @@ public static class Host
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
 		GameObject target = w.Length > 1 ? Find(w[1]) : null;
+		// Physics reports a trigger only while its object is active and its collider enabled.
+		bool armed = target != null && target.activeInHierarchy && (target.GetComponent<Collider>() == null || target.GetComponent<Collider>().enabled);
 		switch (w[0])
 		{
 			case "wait":
@@ -43,10 +45,10 @@ public static class Host
 				else if (w[2] == "value") target.GetComponent<Slider>().value = Convert.ToSingle(arg);
 				else target.SendMessage(w[2], arg);
 				break;
-			case "enter" when target != null && w.Length > 2 && Find(w[2]) != null:
+			case "enter" when armed && w.Length > 2 && Find(w[2]) != null:
 				target.SendMessage("OnTriggerEnter", Find(w[2]).GetComponent<Collider>());
 				break;
-			case "exit" when target != null && w.Length > 2 && Find(w[2]) != null:
+			case "exit" when armed && w.Length > 2 && Find(w[2]) != null:
 				target.SendMessage("OnTriggerExit", Find(w[2]).GetComponent<Collider>());
 				break;
 			case "show" when target != null:

@@ -359,7 +359,9 @@ public class GameplayTests
 		Do("wait 1.1", "enter LevelCutSceneEvent fpsPlayer");
 		Assert.True(Find("fpsPlayer").GetComponent<Animator>().GetBool("Jump_Trigger"));
 		Assert.True(Active("npc"));
-		Assert.False(Find("LevelCutSceneEvent").GetComponent<BoxCollider>().enabled);
+		Find("npc").SetActive(false);
+		Do("enter LevelCutSceneEvent fpsPlayer");
+		Assert.False(Active("npc"));
 		Do("click Gameplay_Script_Handler assignNewWaypointGeneral");
 		Assert.Same(Handler(6).generalWaypoint, Handler(6).generalNPC.waypointGroup);
 		Assert.False(Handler(6).generalNPC.walkOnPatrol);

@@ -32,13 +32,21 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MenuStartRules_CoinsGivenOnceAdsRemovedEverythingUnlockedAndStoreRequest()
+	public void MenuStartRules_CoinsOnceStoreFlagAdsRemovedEverythingUnlockedAndStoreRequest()
 	{
 		Fresh();
 		Load(1);
 		Load(1);
 		Do("wait 0.02");
 		Assert.Equal(100, Coins);
+
+		Fresh();
+		var menu = Engine.Builders[1];
+		Engine.Builders[1] = () => { menu(); Find("Menus_Script_Handler").GetComponent<Menus_Script_Handler>().vitalStore = true; };
+		Load(1);
+		Do("click Menus_Script_Handler privacyButton_Click");
+		Assert.Contains("[OpenURL] https://studio.example/privacy/0", Printed);
+		Assert.False(Find("facebookButton").activeSelf);
 
 		Fresh();
 		ConsoliGSSUtills.removeAds();
@@ -198,15 +206,14 @@ public class MenuTests
 		PlayerPrefs.SetInt(MyGameConstants.unlockedMissions, 1);
 		PlayerPrefs.SetInt(MyGameConstants.weaponHolding, 7);
 		Load(1);
-		MyStoreHandler.myStoreInstance.setTotalCoins(40);
 		Do("click Menus_Script_Handler playButton", "click Menus_Script_Handler PlayMission missionLock1", "wait 0.1");
+		MyStoreHandler.myStoreInstance.setTotalCoins(40);
 		Assert.False(Active("moveRight"));
 		Do("click weaponSelectionObject buyGrenade");
 		Assert.True(Active("insufficientCoins"));
 		Assert.Equal(0, PlayerPrefs.GetInt(MyGameConstants.gernadesQuantity));
-		Do("click weaponSelectionObject openStore");
-		Assert.False(Active("weaponSelectionObject"));
-		Do("click Menus_Script_Handler PlayMission missionLock1", "click weaponSelectionObject selectWeapon");
+		Do("click weaponSelectionObject backToWeaponSelection", "click weaponSelectionObject selectWeapon");
+		Assert.Equal(7, PlayerPrefs.GetInt(MyGameConstants.weaponHolding));
 		Assert.Equal(5, Scene);
 	}
 
@@ -214,12 +221,15 @@ public class MenuTests
 	public void Job08_CoinStoreVideoRewardAndUnpaidPurchases()
 	{
 		Fresh();
+		PlayerPrefs.SetInt(MyGameConstants.unlockedLevels, 2);
 		Load(1);
-		Do("click Menus_Script_Handler storeDisplay", "click MyStoreHandler showRewardedAd");
+		Do("click Menus_Script_Handler playButton", "click Menus_Script_Handler selectedLevel 2", "click Menus_Script_Handler PlayLevel lock2",
+			"click weaponSelectionObject openStore", "click Menus_Script_Handler storeDisplay", "click MyStoreHandler showRewardedAd");
+		Assert.False(Active("weaponSelectionObject"));
 		Assert.True(Active("store"));
 		Assert.Equal(150, Coins);
 		Assert.Equal("150", Text("storeCashText"));
-		Assert.Equal(1, PlayerPrefs.GetInt(MyGameConstants.unlockedLevels, 1));
+		Assert.Equal(2, PlayerPrefs.GetInt(MyGameConstants.unlockedLevels));
 		Do("click MyStoreHandler buyInApp 2");
 		Assert.Contains("Unlock All(Levels) InApp Canceled", Printed);
 		Assert.False(Active("inAppSheet"));
@@ -227,7 +237,7 @@ public class MenuTests
 		Do("click MyStoreHandler PurchaseSuccessful coins_500");
 		Assert.Equal(150, Coins);
 		Do("click Menus_Script_Handler disableStore", "click Menus_Script_Handler showRewardedAd");
-		Assert.Equal(2, PlayerPrefs.GetInt(MyGameConstants.unlockedLevels));
+		Assert.Equal(3, PlayerPrefs.GetInt(MyGameConstants.unlockedLevels));
 		Assert.Equal(150, Coins);
 	}
 

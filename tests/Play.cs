@@ -12,9 +12,12 @@ public static class Play
 {
 	static StringWriter output = new StringWriter();
 
-	/// <summary>No saved data, and the scenes registered as the program registers them.</summary>
+	/// <summary>No objects or saved data left from another test, and the scenes registered as the
+	/// program registers them.</summary>
 	public static void Fresh()
 	{
+		foreach (GameObject go in Engine.Roots.ToArray()) UnityEngine.Object.Destroy(go);
+		Engine.Run(Engine.Step);
 		PlayerPrefs.DeleteAll();
 		Scenes.Register();
 		output = new StringWriter();
