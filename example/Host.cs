@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -61,29 +62,36 @@ public static class Host
 		Engine.Run(Engine.Step);
 	}
 
-	/// <summary>The object at a name or a path of names (parent/child), an active one first.</summary>
+	/// <summary>The object at a name or a path of names (parent/child): an active one first, then
+	/// one hidden only by itself, then any.</summary>
 	public static GameObject Find(string path)
 	{
 		List<GameObject> pool = Engine.Roots;
 		GameObject found = null;
 		foreach (string name in path.Split('/'))
 		{
-			found = Search(pool, name, true) ?? Search(pool, name, false);
+			found = Search(pool, name, 0) ?? Search(pool, name, 1) ?? Search(pool, name, 2);
 			if (found == null) return null;
-			pool = new List<GameObject>();
-			for (int i = 0; i < found.transform.childCount; i++) pool.Add(found.transform.GetChild(i).gameObject);
+			pool = Children(found);
 		}
 		return found;
 	}
 
-	static GameObject Search(List<GameObject> pool, string name, bool activeOnly)
+	static List<GameObject> Children(GameObject go)
+	{
+		var children = new List<GameObject>();
+		for (int i = 0; i < go.transform.childCount; i++) children.Add(go.transform.GetChild(i).gameObject);
+		return children;
+	}
+
+	static GameObject Search(List<GameObject> pool, string name, int hidden)
 	{
 		foreach (GameObject go in pool.ToArray())
 		{
-			if (go.name == name && (!activeOnly || go.activeInHierarchy)) return go;
-			var children = new List<GameObject>();
-			for (int i = 0; i < go.transform.childCount; i++) children.Add(go.transform.GetChild(i).gameObject);
-			GameObject found = Search(children, name, activeOnly);
+			Transform parent = go.transform.parent;
+			bool shown = hidden == 0 ? go.activeInHierarchy : hidden == 2 || parent == null || parent.gameObject.activeInHierarchy;
+			if (go.name == name && shown) return go;
+			GameObject found = Search(Children(go), name, hidden);
 			if (found != null) return found;
 		}
 		return null;
@@ -97,16 +105,36 @@ public static class Host
 		return (object)Find(word) ?? word;
 	}
 
+	/// <summary>Whether the object is active, where it is, and the plain values of its components.</summary>
 	public static string Describe(GameObject go)
 	{
-		string s = go.name + ": " + (go.activeInHierarchy ? "active" : go.activeSelf ? "inactive (hidden parent)" : "inactive");
-		if (go.GetComponent<Text>() != null) s += ", text \"" + go.GetComponent<Text>().text + "\"";
-		if (go.GetComponent<Image>() != null && go.GetComponent<Image>().sprite != null) s += ", sprite " + go.GetComponent<Image>().sprite.name;
-		if (go.GetComponent<Slider>() != null) s += ", value " + go.GetComponent<Slider>().value;
-		if (go.GetComponent<AudioSource>() != null) s += ", volume " + go.GetComponent<AudioSource>().volume;
+		string s = go.name + ": " + (go.activeInHierarchy ? "active" : go.activeSelf ? "active, under a hidden parent" : "inactive");
 		if (go.transform is RectTransform) s += ", localPosition " + go.transform.localPosition;
 		Vector3 p = go.transform.position, r = go.transform.eulerAngles;
 		if (p.x != 0 || p.y != 0 || p.z != 0 || r.x != 0 || r.y != 0 || r.z != 0) s += ", position " + p + ", rotation " + r;
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (c is Transform) continue;
+			var values = new List<string>();
+			if (c is Behaviour b && !b.enabled) values.Add("disabled");
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (Plain(f.FieldType)) values.Add(f.Name + "=" + Value(f.GetValue(c)));
+			foreach (PropertyInfo pi in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+				if (Plain(pi.PropertyType)) values.Add(pi.Name + "=" + Value(pi.GetValue(c)));
+			s += "\n  " + c.GetType().Name + (values.Count > 0 ? " " + string.Join(", ", values) : "");
+		}
 		return s;
+	}
+
+	static bool Plain(Type t)
+	{
+		return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(UnityEngine.Object).IsAssignableFrom(t) && t != typeof(GameObject);
+	}
+
+	static string Value(object v)
+	{
+		if (v == null) return "none";
+		if (v is UnityEngine.Object o) return o ? o.name : "none";
+		return v is string ? "\"" + v + "\"" : Convert.ToString(v, CultureInfo.InvariantCulture);
 	}
 }

@@ -42,9 +42,9 @@ public static class ConsoliGSSUtills
 
 public static class CustomAnalytics
 {
-	public static void logLevelStarted(string text, string level) { Console.WriteLine("[Analytics] " + text + level); }
-	public static void logLevelCompleted(string text, string level) { Console.WriteLine("[Analytics] " + text + level); }
-	public static void logLevelFailed(string text, string level) { Console.WriteLine("[Analytics] " + text + level); }
+	public static void logLevelStarted(string text, string level) { Console.WriteLine("[Analytics] " + text.TrimEnd() + ": " + level); }
+	public static void logLevelCompleted(string text, string level) { Console.WriteLine("[Analytics] " + text.TrimEnd() + ": " + level); }
+	public static void logLevelFailed(string text, string level) { Console.WriteLine("[Analytics] " + text.TrimEnd() + ": " + level); }
 	public static void logDesignEvent(string text) { Console.WriteLine("[Analytics] " + text); }
 }
 

@@ -158,8 +158,15 @@ namespace UnityEngine
 
 	public class Object
 	{
-		public string name;
+		string objectName;
 		internal bool destroyed;
+
+		/// <summary>A component's name is its object's name.</summary>
+		public string name
+		{
+			get { return this is Component c ? c.gameObject.name : objectName; }
+			set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
+		}
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -256,6 +263,8 @@ namespace UnityEngine
 			foreach (var c in components) if (c is T t) return t;
 			return default(T);
 		}
+
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>()
 		{
