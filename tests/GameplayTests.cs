@@ -100,7 +100,9 @@ public class GameplayTests
 		Fresh();
 		Level(5);
 		Do("wait 1.1");
-		Assert.Equal(300f, Handler(5).fpsPlayer.GetComponent<FPSPlayer>().maximumHitPoints);
+		var player = Handler(5).fpsPlayer.GetComponent<FPSPlayer>();
+		Assert.Equal(300f, player.hitPoints);
+		Assert.Equal(300f, player.maximumHitPoints);
 		Assert.Equal(30, Slot(3).ammo);
 		Assert.True(Active("joystick"));
 	}

@@ -155,11 +155,13 @@ public class MenuTests
 	public void StartRules_LevelOneCutSceneOnlyOnceAndSurvivalOnlyWhenUnlocked()
 	{
 		Fresh();
-		PlayerPrefs.SetInt(MyGameConstants.preGameCutsceneForLevels, 1);
 		Load(1);
 		Do("click Menus_Script_Handler playButton", "click Menus_Script_Handler playSurvivalMode");
 		Assert.Equal(1, Scene);
 		Do("click Menus_Script_Handler selectedLevel 1", "click Menus_Script_Handler PlayLevel lock1");
+		Assert.Equal(4, Scene);
+		Load(1);
+		Do("click Menus_Script_Handler playButton", "click Menus_Script_Handler PlayLevel lock1");
 		Assert.Equal(2, Scene);
 
 		Fresh();
