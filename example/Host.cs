@@ -13,7 +13,14 @@ public static class Host
 	{
 		Start();
 		string line;
-		while ((line = Console.ReadLine()) != null) Do(line);
+		while ((line = Console.ReadLine()) != null)
+		{
+			try { Do(line); }
+			catch (Exception)
+			{
+				Console.WriteLine("Can't follow: " + line);
+			}
+		}
 	}
 
 	/// <summary>Registers the scenes and plays from build index 0 (the splash) into the menu.</summary>
