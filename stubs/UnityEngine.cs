@@ -84,26 +84,11 @@ namespace UnityEngine
 			foreach (var t in go.transform.children.ToArray()) Collect(t.gameObject, list);
 		}
 
-		/// <summary>Brings each behaviour of the subtree in line with its object's active state:
-		/// Awake once and OnEnable on the way in, OnDisable and an end to its coroutines on the way
-		/// out.</summary>
+		/// <summary>Brings each behaviour of the subtree in line with its object's active state.</summary>
 		internal static void Refresh(GameObject go)
 		{
 			if (building || go.destroyed) return;
-			bool on = go.activeInHierarchy;
-			foreach (var mb in go.components.OfType<MonoBehaviour>().ToArray())
-			{
-				if (on)
-				{
-					if (!mb.awoken) { mb.awoken = true; mb.Send("Awake"); }
-					if (mb.enabled && !mb.live && go.activeInHierarchy) { mb.live = true; mb.Send("OnEnable"); }
-				}
-				else
-				{
-					if (mb.live) { mb.live = false; mb.Send("OnDisable"); }
-					routines.RemoveAll(r => r.owner == mb);
-				}
-			}
+			foreach (var mb in go.components.OfType<MonoBehaviour>().ToArray()) mb.Settle();
 			foreach (var t in go.transform.children.ToArray()) Refresh(t.gameObject);
 		}
 
@@ -120,13 +105,9 @@ namespace UnityEngine
 			}
 			else if (o is Component c)
 			{
-				if (c is MonoBehaviour mb)
-				{
-					if (mb.live) { mb.live = false; mb.Send("OnDisable"); }
-					routines.RemoveAll(r => r.owner == mb);
-				}
-				c.gameObject.components.Remove(c);
 				c.destroyed = true;
+				if (c is MonoBehaviour mb) mb.Settle();
+				c.gameObject.components.Remove(c);
 			}
 		}
 
@@ -346,8 +327,7 @@ namespace UnityEngine
 			set
 			{
 				on = value;
-				if (this is MonoBehaviour mb && !value && mb.live) { mb.live = false; mb.Send("OnDisable"); }
-				else if (value) Engine.Refresh(gameObject);
+				if (this is MonoBehaviour mb) mb.Settle();
 			}
 		}
 	}
@@ -356,6 +336,18 @@ namespace UnityEngine
 	{
 		internal bool awoken, live, started;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+		/// <summary>Awake once when its object is first active; OnEnable while the object is active
+		/// and this enabled, OnDisable when either ends; its coroutines end with its object.</summary>
+		internal void Settle()
+		{
+			if (Engine.building) return;
+			if (gameObject.activeInHierarchy && !destroyed && !awoken) { awoken = true; Send("Awake"); }
+			bool on = gameObject.activeInHierarchy && !destroyed;
+			if (on && enabled != live) { live = enabled; Send(live ? "OnEnable" : "OnDisable"); }
+			else if (!on && live) { live = false; Send("OnDisable"); }
+			if (!on) Engine.routines.RemoveAll(r => r.owner == this);
+		}
 
 		internal bool Send(string message, object value = null)
 		{
