@@ -36,8 +36,10 @@ public static class Host
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
 		GameObject target = w.Length > 1 ? Find(w[1]) : null;
+		GameObject other = w.Length > 2 ? Find(w[2]) : null;
 		// Physics reports a trigger only while its object is active and its collider enabled.
-		bool armed = target != null && target.activeInHierarchy && (target.GetComponent<Collider>() == null || target.GetComponent<Collider>().enabled);
+		Collider trigger = target != null ? target.GetComponent<Collider>() : null;
+		bool armed = target != null && target.activeInHierarchy && (trigger == null || trigger.enabled) && other != null;
 		switch (w[0])
 		{
 			case "wait":
@@ -53,11 +55,11 @@ public static class Host
 				else if (w[2] == "value") target.GetComponent<Slider>().value = Convert.ToSingle(arg);
 				else target.SendMessage(w[2], arg);
 				break;
-			case "enter" when armed && w.Length > 2 && Find(w[2]) != null:
-				target.SendMessage("OnTriggerEnter", Find(w[2]).GetComponent<Collider>());
+			case "enter" when armed:
+				target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
 				break;
-			case "exit" when armed && w.Length > 2 && Find(w[2]) != null:
-				target.SendMessage("OnTriggerExit", Find(w[2]).GetComponent<Collider>());
+			case "exit" when armed:
+				target.SendMessage("OnTriggerExit", other.GetComponent<Collider>());
 				break;
 			case "show" when target != null:
 				Console.WriteLine(Describe(target));

@@ -94,7 +94,8 @@ public static class Scenes
 		for (int i = 1; i <= 25; i++) O("lock" + i, O("level" + i, m.levelParent));
 		m.rewardedAdsButton = O("rewardedAdsButton", m.levelSelection);
 		m.missionSelection = O("missionSelection", selection, false);
-		m.missions = Enumerable.Range(1, 5).Select(i => O("missionLock" + i, O("mission" + i, m.missionSelection)).transform.parent.gameObject).ToArray();
+		m.missions = Enumerable.Range(1, 5).Select(i => O("mission" + i, m.missionSelection)).ToArray();
+		for (int i = 0; i < m.missions.Length; i++) O("missionLock" + (i + 1), m.missions[i]);
 
 		m.aboutUs_Dialoug = O("aboutUs_Dialoug", ui, false);
 		m.aboutUs_Text_UI = Txt("aboutUs_Text_UI", m.aboutUs_Dialoug);
