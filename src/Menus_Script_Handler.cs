@@ -170,6 +170,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         if (PlayerPrefs.GetInt(MyGameConstants.goingToStore, 0) == 1)
         {
             store.SetActive(true);
+            MyStoreHandler.myStoreInstance.initStore();
             weaponSelectionObject.SetActive(false);
             PlayerPrefs.DeleteKey(MyGameConstants.goingToStore);
         }
@@ -677,8 +678,12 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
             else
             {
                 weaponSelectionObject.GetComponent<WeaponSelection_Handler>().WeaponNumberChecker = PlayerPrefs.GetInt(MyGameConstants.weaponHolding, 0);
-                // The weapon carousel is stepped right once per index of the held weapon so it
-                // opens on the weapon the player holds.
+                // The weapon carousel is stepped back to the first weapon, then right once per
+                // index of the held weapon so it opens on the weapon the player holds.
+                while (weaponSelectionObject.GetComponent<WeaponSelection_Handler>().shownId > 0)
+                {
+                    weaponSelectionObject.GetComponent<WeaponSelection_Handler>().moveState("Left");
+                }
                 for (int i = 0; i < weaponSelectionObject.GetComponent<WeaponSelection_Handler>().WeaponNumberChecker; ++i)
                 {
                     weaponSelectionObject.GetComponent<WeaponSelection_Handler>().moveState("Right");
@@ -700,6 +705,10 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
             isLevelsMode = false;
             isStoryMode = true;
             weaponSelectionObject.GetComponent<WeaponSelection_Handler>().WeaponNumberChecker = PlayerPrefs.GetInt(MyGameConstants.weaponHolding, 0);
+            while (weaponSelectionObject.GetComponent<WeaponSelection_Handler>().shownId > 0)
+            {
+                weaponSelectionObject.GetComponent<WeaponSelection_Handler>().moveState("Left");
+            }
             for (int i = 0; i < weaponSelectionObject.GetComponent<WeaponSelection_Handler>().WeaponNumberChecker; ++i)
             {
                 weaponSelectionObject.GetComponent<WeaponSelection_Handler>().moveState("Right");
@@ -756,9 +765,8 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
             Debug.Log("######################## Remove Ads InApp Canceled ###########################");
         }
 
-        // Cancel messages are logged only for SKU 0 and SKU 5. A failure of SKU 1, which
-        // unlock-all requests, is not logged.
-        if (gssInApp.SKUS[5].ID.Equals(Id))
+        // Cancel messages are logged only for SKU 0 and SKU 1, the two products the menu asks for.
+        if (gssInApp.SKUS[1].ID.Equals(Id))
         {
             Debug.Log("######################## Unlock All(Levels) InApp Canceled ###########################");
         }

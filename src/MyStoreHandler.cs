@@ -145,6 +145,8 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
 			CustomAnalytics.logDesignEvent("In Apps Purchased Successfully Unlock Everything");
 			PlayerPrefs.SetInt("unlockLevel",Menus_Script_Handler.msh.level.Length); 
 			Menus_Script_Handler.msh.levelCheck();
+			PlayerPrefs.SetInt(MyGameConstants.unlockedMissions,Menus_Script_Handler.msh.missions.Length); 
+			Menus_Script_Handler.msh.missionCheck();
 			ConsoliGSSUtills.removeAds();
 
 			for(int i = 0; i < 8;i++)

@@ -58,6 +58,8 @@ public class MenuTests
 		Assert.False(Find("main_menu_screen/unlockAllButton").activeSelf);
 		Assert.True(Active("store"));
 		Assert.Equal(0, PlayerPrefs.GetInt(MyGameConstants.goingToStore, 0));
+		Do("wait 0.02", "click MyStoreHandler showRewardedAd");
+		Assert.Equal(150, Coins);
 	}
 
 	[Fact]
@@ -202,7 +204,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void WeaponSelectionRules_EndsOfTheListAndGrenadeWithoutCoins()
+	public void WeaponSelectionRules_EndsOfTheListGrenadeWithoutCoinsAndReopening()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.unlockedMissions, 1);
@@ -214,7 +216,12 @@ public class MenuTests
 		Do("click weaponSelectionObject buyGrenade");
 		Assert.True(Active("insufficientCoins"));
 		Assert.Equal(0, PlayerPrefs.GetInt(MyGameConstants.gernadesQuantity));
-		Do("click weaponSelectionObject backToWeaponSelection", "click weaponSelectionObject selectWeapon");
+		Do("click weaponSelectionObject backToWeaponSelection", "click weaponSelectionObject moveState Left", "click weaponSelectionObject openStore",
+			"click Menus_Script_Handler disableStore", "click Menus_Script_Handler PlayMission missionLock1");
+		Assert.Equal(7, Find("weaponSelectionObject").GetComponent<WeaponSelection_Handler>().shownId);
+		Assert.True(Active("weapon7"));
+		Assert.False(Find("weapon6").activeSelf);
+		Do("click weaponSelectionObject selectWeapon");
 		Assert.Equal(7, PlayerPrefs.GetInt(MyGameConstants.weaponHolding));
 		Assert.Equal(5, Scene);
 	}
@@ -269,6 +276,7 @@ public class MenuTests
 		MyStoreHandler.myStoreInstance.PurchaseSuccessful("unlock_everything");
 		Assert.False(Find("lock25").activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt(MyGameConstants.weapon + 7));
+		Assert.False(Find("missionLock5").activeSelf);
 		Assert.False(Find("store/unlockAllButton").activeSelf);
 		Assert.False(Find("store/RemoveAdsButton").activeSelf);
 	}
@@ -294,6 +302,7 @@ public class MenuTests
 		Load(1);
 		Do("click Menus_Script_Handler RemoveAdsButtonPressed", "click Menus_Script_Handler unlockAllButtonPressed", "click Menus_Script_Handler RestoreButtonClick");
 		Assert.Contains("Remove Ads InApp Canceled", Printed);
+		Assert.Contains("Unlock All(Levels) InApp Canceled", Printed);
 		Assert.Contains("[Store] nothing to restore", Printed);
 		Assert.True(Active("RemoveAdsButton"));
 		Assert.True(Active("unlockAllButton"));
