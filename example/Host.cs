@@ -130,6 +130,7 @@ public static class Host
 				if (Plain(f.FieldType)) values.Add(f.Name + "=" + Value(f.GetValue(c)));
 			foreach (PropertyInfo pi in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 				if (Plain(pi.PropertyType)) values.Add(pi.Name + "=" + Value(pi.GetValue(c)));
+			if (c is Animator a) foreach (var pair in a.bools) values.Add(pair.Key + "=" + pair.Value);
 			s += "\n  " + c.GetType().Name + (values.Count > 0 ? " " + string.Join(", ", values) : "");
 		}
 		return s;

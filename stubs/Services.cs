@@ -1,6 +1,7 @@
 // Stand-ins for the ad, analytics and billing services (ConsoliAds, ConsoliGSSUtills, AMenu,
 // CustomAnalytics, GSSInAppPurchases, IGSSInAppPurchases). Ads and analytics print one line each;
-// a rewarded video stands for one watched to its end. The store always answers unpaid.
+// once ads are removed no banner, interstitial or exit ad shows. A rewarded video stands for one
+// watched to its end. The store always answers unpaid.
 using System;
 using UnityEngine;
 
@@ -24,10 +25,10 @@ public static class ConsoliGSSUtills
 {
 	const string adsRemovedKey = "ConsoliAds_Removed";
 
-	public static void showBanner() { Console.WriteLine("[Ads] banner shown"); }
+	public static void showBanner() { if (!areAdsRemoved()) Console.WriteLine("[Ads] banner shown"); }
 	public static void hideBanner() { Console.WriteLine("[Ads] banner hidden"); }
-	public static void showAd(int scene) { Console.WriteLine("[Ads] interstitial " + scene); }
-	public static void showExitAd() { Console.WriteLine("[Ads] exit ad"); }
+	public static void showAd(int scene) { if (!areAdsRemoved()) Console.WriteLine("[Ads] interstitial " + scene); }
+	public static void showExitAd() { if (!areAdsRemoved()) Console.WriteLine("[Ads] exit ad"); }
 	public static void sendFeedbackEmail() { Console.WriteLine("[Ads] feedback email"); }
 
 	public static void showRewardedVideo()

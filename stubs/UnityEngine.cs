@@ -63,6 +63,7 @@ namespace UnityEngine
 			int n = pendingScene;
 			pendingScene = -1;
 			foreach (var go in Roots.ToArray()) if (!go.keep) DestroyNow(go);
+			RenderSettings.fogDensity = RenderSettings.sceneFogDensity;
 			building = true;
 			try { Builders[n](); } finally { building = false; }
 			sceneIndex = n;
@@ -484,7 +485,9 @@ namespace UnityEngine
 
 	public static class RenderSettings
 	{
-		public static float fogDensity;
+		/// <summary>The engine's default, which every scene of the example keeps; a load puts it back.</summary>
+		internal const float sceneFogDensity = 0.01f;
+		public static float fogDensity = sceneFogDensity;
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
@@ -505,7 +508,8 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		/// <summary>Each parameter the scripts have set, by name.</summary>
+		public Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
 

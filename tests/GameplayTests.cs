@@ -108,7 +108,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void AlliesLevel_AlliesSpawnWithOwnRoutesTweaksApplyAndAIPauses()
+	public void AlliesLevel_AlliesSpawnWithOwnRoutesTweaksApplyAIPausesAndFogEndsWithTheScene()
 	{
 		Fresh();
 		Level(9);
@@ -130,6 +130,9 @@ public class GameplayTests
 		Assert.False(allies[0].enabled);
 		Do("wait 4");
 		Assert.True(allies[0].enabled);
+		Do("click Gameplay_Script_Handler home", "wait 0.1", "click Menus_Script_Handler selectedLevel 2");
+		Load(2);
+		Assert.Equal(0.01f, RenderSettings.fogDensity);
 	}
 
 	[Fact]

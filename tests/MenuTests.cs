@@ -279,6 +279,14 @@ public class MenuTests
 		Assert.False(Find("missionLock5").activeSelf);
 		Assert.False(Find("store/unlockAllButton").activeSelf);
 		Assert.False(Find("store/RemoveAdsButton").activeSelf);
+		int seen = Printed.Length;
+		Load(1);
+		Do("wait 0.02", "key Escape", "click Menus_Script_Handler PlayLevel lock2", "click MyStoreHandler showRewardedAd");
+		string after = Printed.Substring(seen);
+		Assert.DoesNotContain("[Ads] banner shown", after);
+		Assert.DoesNotContain("[Ads] interstitial", after);
+		Assert.DoesNotContain("[Ads] exit ad", after);
+		Assert.Contains("[Ads] rewarded video watched", after);
 	}
 
 	[Fact]
