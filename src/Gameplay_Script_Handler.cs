@@ -539,8 +539,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			}
            
 			if(MyStoreHandler.myStoreInstance != null){
-			coinPerLevel = MyStoreHandler.myStoreInstance.getTotalCoins() + MyStoreHandler.myStoreInstance.assignCoinsPerLevel (selectedLevel_Prefs-1);
-				MyStoreHandler.myStoreInstance.setTotalCoins (coinPerLevel);
+			coinPerLevel = MyStoreHandler.myStoreInstance.assignCoinsPerLevel (selectedLevel_Prefs-1);
+				MyStoreHandler.myStoreInstance.setTotalCoins (MyStoreHandler.myStoreInstance.getTotalCoins() + coinPerLevel);
 			}
 			StartCoroutine (delayedCoinTextShower ());
 			for (int a = 0; a < NPCRegistry.npcReg.Npcs.Count; a++) {
@@ -586,11 +586,13 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             StartCoroutine(cutSceneSkipButton());
         }
     }
+    IEnumerator bloodManagerRoutine;
     public void bloodHitEffectManager()
     {
         if (!isInSurvivalMode) {
-            StopCoroutine (BloodManager ());
-            StartCoroutine (BloodManager ());
+            if (bloodManagerRoutine != null) StopCoroutine (bloodManagerRoutine);
+            bloodManagerRoutine = BloodManager ();
+            StartCoroutine (bloodManagerRoutine);
         }
     }
     IEnumerator BloodManager()

@@ -74,9 +74,8 @@ public class VideoForAmmoAndGrenade : MonoBehaviour {
 		}
 
 		if (rewardedGrenadeClicked) {
-			// This sets the grenade count to 1 rather than adding to it. Slot 8 then mirrors the
-			// saved count.
-			PlayerPrefs.SetInt (MyGameConstants.gernadesQuantity, 1);
+			// Adds one grenade to slot 8's count. Slot 8 then mirrors the saved count.
+			PlayerPrefs.SetInt (MyGameConstants.gernadesQuantity, Gameplay_Script_Handler.gsh.pw.weaponOrder [8].GetComponent<WeaponBehavior> ().ammo + 1);
 			Gameplay_Script_Handler.gsh.pw.weaponOrder [8].GetComponent<WeaponBehavior> ().ammo = PlayerPrefs.GetInt (MyGameConstants.gernadesQuantity, 0);
 			rewardedGrenadeClicked = false;
 			rewardedGrenadeButton.interactable = true;
@@ -177,8 +176,8 @@ public class VideoForAmmoAndGrenade : MonoBehaviour {
 		if (MyStoreHandler.myStoreInstance.getTotalCoins () >= 50) {
 			StartCoroutine (cashSubtraction (MyStoreHandler.myStoreInstance.getTotalCoins (), MyStoreHandler.myStoreInstance.getTotalCoins () - 50));
 			MyStoreHandler.myStoreInstance.setTotalCoins (MyStoreHandler.myStoreInstance.getTotalCoins () - 50);
-			// This sets the grenade count to 2 rather than adding to it.
-			PlayerPrefs.SetInt (MyGameConstants.gernadesQuantity, 2);
+			// Adds two grenades to the count.
+			PlayerPrefs.SetInt (MyGameConstants.gernadesQuantity, Gameplay_Script_Handler.gsh.pw.weaponOrder [8].GetComponent<WeaponBehavior> ().ammo + 2);
 			Gameplay_Script_Handler.gsh.pw.weaponOrder [8].GetComponent<WeaponBehavior> ().ammo = PlayerPrefs.GetInt (MyGameConstants.gernadesQuantity, 0);
 		} else {
 			notEnoughCoins.SetActive(true);

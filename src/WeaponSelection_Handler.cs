@@ -58,8 +58,8 @@ public class WeaponSelection_Handler : MonoBehaviour {
 		} else {
 			moveLeft.SetActive (true);
 		}
-		// The arrows must hide at the ends of the list, because moveState does no bounds check of
-		// its own.
+		// The arrows hide at the ends of the list. The poll can lag a quick tap, so moveState also
+		// stops at the ends.
 		if (shownId == weapons.Length - 1) {
 			moveRight.SetActive (false);
 		} else {
@@ -86,20 +86,20 @@ public class WeaponSelection_Handler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the exact strings "Left" and "Right" change the weapon. Any other string just
-	/// re-centres the camera.
+	/// Only the exact strings "Left" and "Right" change the weapon, and neither steps past an end
+	/// of the list. Any other string just re-centres the camera.
 	/// </summary>
 	public void moveState(string temp) {
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();
 		}
-		if (temp.Equals ("Left")) {
+		if (temp.Equals ("Left") && shownId > 0) {
 			weapons [shownId].SetActive (false);
 			weaponStats [shownId].SetActive (false);
 			shownId--;
 			weapons [shownId].SetActive (true);
 			weaponStats [shownId].SetActive (true);
-		} else if (temp.Equals ("Right")) {
+		} else if (temp.Equals ("Right") && shownId < weapons.Length - 1) {
 			weapons [shownId].SetActive (false);
 			weaponStats [shownId].SetActive (false);
 			shownId++;

@@ -233,7 +233,7 @@ public class GameplayTests
 		Assert.Equal(before + 160, Coins);
 		Assert.True(Active("rate_us_dialoug"));
 		Do("wait 1");
-		Assert.Equal((before + 160).ToString(), Text("levelCompleteCash_Text"));
+		Assert.Equal("160", Text("levelCompleteCash_Text"));
 		Do("click Gameplay_Script_Handler not_now_rate");
 		Assert.False(Active("rate_us_dialoug"));
 		Assert.True(Active("level_complete"));
@@ -309,6 +309,7 @@ public class GameplayTests
 	public void Job19_AmmoAndGrenadesForCoinsOrRewardedVideos()
 	{
 		Fresh();
+		PlayerPrefs.SetInt(MyGameConstants.gernadesQuantity, 3);
 		Level(2);
 		Do("wait 1.1", "click BuyAmmoDialogue SetActive true", "click BuyAmmoDialogue buyAmmoButton");
 		Assert.Equal("30", Text("userWillhaveAmmoText_Buy"));
@@ -318,15 +319,15 @@ public class GameplayTests
 		Do("wait 1.1");
 		Assert.Equal("50", Text("cashText"));
 		Do("click BuyAmmoDialogue buyGrenadeButton");
-		Assert.Equal(2, Slot(8).ammo);
+		Assert.Equal(5, Slot(8).ammo);
 		Assert.Equal(0, Coins);
 		Do("click BuyAmmoDialogue buyAmmoButton");
 		Assert.True(Active("notEnoughCoins"));
 		Assert.Equal(60, Slot(3).ammo);
 		Do("click BuyAmmoDialogue rewardedAmmoClick", "click BuyAmmoDialogue rewardedGrenadeClick");
 		Assert.Equal(75, Slot(3).ammo);
-		Assert.Equal(1, Slot(8).ammo);
-		Assert.Equal(1, PlayerPrefs.GetInt(MyGameConstants.gernadesQuantity));
+		Assert.Equal(6, Slot(8).ammo);
+		Assert.Equal(6, PlayerPrefs.GetInt(MyGameConstants.gernadesQuantity));
 		Do("click Gameplay_Script_Handler GoingToStore", "wait 0.02");
 		Assert.Equal(1, Scene);
 		Assert.True(Active("store"));

@@ -71,7 +71,7 @@ public class MenuTests
 		Assert.True(Active("settings_Dialoug"));
 		Do("click Menus_Script_Handler changeQuality_Settings 3");
 		Assert.Equal(5, QualitySettings.GetQualityLevel());
-		Assert.Equal(1, QualitySettings.antiAliasing);
+		Assert.Equal(2, QualitySettings.antiAliasing);
 		Assert.Equal("highButton_ON", Find("highButton").GetComponent<Image>().sprite.name);
 		Assert.Equal("lowButton_OFF", Find("lowButton").GetComponent<Image>().sprite.name);
 		Do("click Menus_Script_Handler changeQuality_Settings 1");
