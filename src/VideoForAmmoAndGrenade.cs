@@ -137,6 +137,7 @@ public class VideoForAmmoAndGrenade : MonoBehaviour {
 
 	public void rewardedAmmoClick() {
 		rewardedAmmoClicked = true;
+		rewardedGrenadeClicked = false;
 		rewardedAmmoButton.interactable = false;
 		// Each click replaces the shared callback, so only the most recent click's handler is
 		// kept.
@@ -151,6 +152,7 @@ public class VideoForAmmoAndGrenade : MonoBehaviour {
 
 	public void rewardedGrenadeClick() {
 		rewardedGrenadeClicked = true;
+		rewardedAmmoClicked = false;
 		rewardedGrenadeButton.interactable = false;
 		AMenu.reward_call_back = (() => {
 			rewardedAdCompleted ();
@@ -185,17 +187,16 @@ public class VideoForAmmoAndGrenade : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears any flag still set and re-enables its button, so a skipped or failed ad cannot leave
-	/// a button disabled.
+	/// Re-enables the button of a video that has not paid yet, so a skipped or failed ad cannot
+	/// leave it disabled. The flag stays, so a video that ends later still pays. A click on the
+	/// other button clears it.
 	/// </summary>
 	IEnumerator delayedBoolChecker() {
 		yield return new WaitForSeconds (1f);
 		if (rewardedAmmoClicked) {
-			rewardedAmmoClicked = false;
 			rewardedAmmoButton.interactable = true;
 		}
 		if (rewardedGrenadeClicked) {
-			rewardedGrenadeClicked = false;
 			rewardedGrenadeButton.interactable = true;
 		}
 	}
