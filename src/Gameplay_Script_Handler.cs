@@ -189,11 +189,11 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             StartCoroutine(delayedAIEnabler(totalLevels[selectedLevel_Prefs].GetComponent<Level_EventHandler>().generalNPC));
         }
     }
-    IEnumerator delayedAIEnabler(AI temp)
+    IEnumerator delayedAIEnabler(AI npc)
     {
-        temp.enabled = false;
+        npc.enabled = false;
         yield return new WaitForSeconds(0.5f);
-        temp.enabled = true;
+        npc.enabled = true;
     }
 	public void callEnemyDeath_Handler(){
         totalLevels[selectedLevel_Prefs].GetComponent<Level_EventHandler>().totalEnemies--;
@@ -252,11 +252,11 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		
 	}
 
-    public void levelComplete_FailStatus(bool temp)
+    public void levelComplete_FailStatus(bool completed)
     {
-        StartCoroutine(delayedLevelStatusFail(temp));
+        StartCoroutine(delayedLevelStatusFail(completed));
     }
-    IEnumerator delayedLevelStatusFail(bool temp)  {
+    IEnumerator delayedLevelStatusFail(bool completed)  {
 		hide_all_game_play_buttons ();
 		yield return new  WaitForSeconds (2f);
 		if (NPCRegistry.npcReg.Npcs.Count>0) {
@@ -264,11 +264,11 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 				Destroy (NPCRegistry.npcReg.Npcs [a].gameObject);
 			}
 		}
-        if (temp == false)
+        if (completed == false)
         {
             level_fail_dailoug();
         }
-        else if (temp == true)
+        else if (completed == true)
         {
             level_complete_dailoug();
         }
@@ -323,18 +323,18 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         }
 	}
 
-    void objective_text(string temp)
+    void objective_text(string text)
     {
-        objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = temp;
+        objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = text;
     }
-    void objective_textSec(int temp)
+    void objective_textSec(int index)
     {
-        secObjective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = secObjective[temp];
+        secObjective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = secObjective[index];
     }
-    public void openSecondaryObjective(int temp)
+    public void openSecondaryObjective(int index)
     {
         secObjective_dailoug.SetActive(true);
-        objective_textSec(temp);
+        objective_textSec(index);
     }
 	public void Ok_dailoug_pressed(){
 
@@ -598,8 +598,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
     IEnumerator BloodManager()
     {
         bloodHitEffect.enabled = true;
-        int temp = Random.Range(1, 6);
-        if (temp == 1)
+        int bulletHole = Random.Range(1, 6);
+        if (bulletHole == 1)
         {
             bulletsBrokenGlassEffect.Bullet_7 = 0.666f;
             bulletsBrokenGlassEffect.Bullet_9 = 0;
@@ -607,7 +607,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             bulletsBrokenGlassEffect.Bullet_12 = 0;
             bulletsBrokenGlassEffect.Bullet_2 = 0;
         }
-        else if (temp == 2)
+        else if (bulletHole == 2)
         {
             bulletsBrokenGlassEffect.Bullet_9 = 0.666f;
             bulletsBrokenGlassEffect.Bullet_7 = 0;
@@ -615,7 +615,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             bulletsBrokenGlassEffect.Bullet_12 = 0;
             bulletsBrokenGlassEffect.Bullet_2 = 0;
         }
-        else if (temp == 3)
+        else if (bulletHole == 3)
         {
             bulletsBrokenGlassEffect.Bullet_10 = 0.666f;
             bulletsBrokenGlassEffect.Bullet_9 = 0;
@@ -623,7 +623,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             bulletsBrokenGlassEffect.Bullet_12 = 0;
             bulletsBrokenGlassEffect.Bullet_2 = 0;
         }
-        else if (temp == 4)
+        else if (bulletHole == 4)
         {
             bulletsBrokenGlassEffect.Bullet_12 = 0.666f;
             bulletsBrokenGlassEffect.Bullet_9 = 0;
@@ -631,7 +631,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             bulletsBrokenGlassEffect.Bullet_7 = 0;
             bulletsBrokenGlassEffect.Bullet_2 = 0;
         }
-        else if (temp == 5)
+        else if (bulletHole == 5)
         {
             bulletsBrokenGlassEffect.Bullet_2 = 0.666f;
             bulletsBrokenGlassEffect.Bullet_9 = 0;
@@ -651,9 +651,9 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         bloodHitEffect.enabled = false;
     }
 
-    public void CharacterMovement(bool temp)
+    public void CharacterMovement(bool show)
     {
-        joystick.SetActive(temp);
+        joystick.SetActive(show);
     }
     IEnumerator cutSceneSkipButton()
     {

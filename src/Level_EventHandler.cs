@@ -290,7 +290,7 @@ public class Level_EventHandler : MonoBehaviour {
 	/// </summary>
 	public void spawnAlliesNPC(){
 		if(alliesSpawned<alliesSpawningArea.Length){
-			GameObject allyTemp=Instantiate(allies[alliesSpawned], alliesSpawningArea[alliesSpawned].transform.position, alliesSpawningArea[alliesSpawned].transform.rotation) as GameObject;
+			GameObject ally=Instantiate(allies[alliesSpawned], alliesSpawningArea[alliesSpawned].transform.position, alliesSpawningArea[alliesSpawned].transform.rotation) as GameObject;
 			alliesSpawned++;
 
 
@@ -298,17 +298,17 @@ public class Level_EventHandler : MonoBehaviour {
 			// points.
 			if(Gameplay_Script_Handler.gsh.selectedLevel_Prefs==9 || Gameplay_Script_Handler.gsh.selectedLevel_Prefs==22){
 
-				allyTemp.GetComponent<AI>().followPlayer=false;
-				allyTemp.GetComponent<CharacterDamage>().hitPoints=200;
+				ally.GetComponent<AI>().followPlayer=false;
+				ally.GetComponent<CharacterDamage>().hitPoints=200;
 				
 				}else if(Gameplay_Script_Handler.gsh.selectedLevel_Prefs==15 || Gameplay_Script_Handler.gsh.selectedLevel_Prefs==12 ||
 				         Gameplay_Script_Handler.gsh.selectedLevel_Prefs==23){
 			
-				allyTemp.GetComponent<AI>().followPlayer=false;
-				allyTemp.GetComponent<CharacterDamage>().hitPoints=200;
+				ally.GetComponent<AI>().followPlayer=false;
+				ally.GetComponent<CharacterDamage>().hitPoints=200;
 			}
 			// Each ally takes the route at its own index, before the call below spawns the rest.
-			if(alliesWayPoints.Length>0){allyTemp.GetComponent<AI>().waypointGroup=alliesWayPoints[alliesSpawned-1];}
+			if(alliesWayPoints.Length>0){ally.GetComponent<AI>().waypointGroup=alliesWayPoints[alliesSpawned-1];}
 			spawnAlliesNPC();
 		}
 	}

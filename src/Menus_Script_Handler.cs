@@ -190,19 +190,19 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 
     public void CheckUnlockWeapons()
     {
-        bool weaponolc = true;
+        bool weaponsUnlocked = true;
         // Weapons are stored under the weapon key followed by an index from 0 to 7. The same count
         // of 8 is used when an unlock-all purchase grants them.
         for (int i = 0; i < 8; ++i)
         {
             if (PlayerPrefs.GetInt(MyGameConstants.weapon + i, 0) == 0)
             {
-                weaponolc = false;
+                weaponsUnlocked = false;
             }
         }
         // The unlock-all button stays visible until every level and all 8 weapons are unlocked.
         // The level total is the child count of the level parent.
-        if (PlayerPrefs.GetInt(MyGameConstants.unlockedLevels) == msh.levelParent.transform.childCount && weaponolc != false)
+        if (PlayerPrefs.GetInt(MyGameConstants.unlockedLevels) == msh.levelParent.transform.childCount && weaponsUnlocked != false)
         {
             unlockAllButton.SetActive(false);
         }
@@ -242,13 +242,13 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
     }
 
 
-    public void rateDialogueBtnPressed(bool temp)
+    public void rateDialogueBtnPressed(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        rateUsDialogue.SetActive(temp);
+        rateUsDialogue.SetActive(show);
     }
 
 
@@ -406,34 +406,34 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 
 
     // Display About Us Dialoug Box on Main Menu
-    public void aboutUsDialoug(bool temp)
+    public void aboutUsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        if (temp == true)
+        if (show == true)
         {
             aboutUs_Dialoug.SetActive(true);
         }
-        else if (temp == false)
+        else if (show == false)
         {
             aboutUs_Dialoug.SetActive(false);
         }
     }
 
     // Display Settings Dialoug Box on Main Menu
-    public void settingsDialoug(bool temp)
+    public void settingsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        if (temp == true)
+        if (show == true)
         {
             settings_Dialoug.SetActive(true);
         }
-        else if (temp == false)
+        else if (show == false)
         {
             settings_Dialoug.SetActive(false);
         }
@@ -534,7 +534,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         mission_selection_initaliztion();
     }
 
-    public void changeQuality_Settings(int temp)
+    public void changeQuality_Settings(int quality)
     {
         if (SoundManager_Script._instance != null)
         {
@@ -542,7 +542,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         }
         // Menu choices 1, 2 and 3 map to quality levels 1, 3 and 5. Only the high setting turns on
         // anti-aliasing. Other values change nothing.
-        switch (temp)
+        switch (quality)
         {
             case 1:
                 QualitySettings.SetQualityLevel(1, false);
@@ -645,11 +645,11 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         }
     }
 
-    public void PlayLevel(GameObject temp)
+    public void PlayLevel(GameObject lockOverlay)
     {
         ConsoliGSSUtills.showAd(5);
 
-        if (!temp.activeSelf)
+        if (!lockOverlay.activeSelf)
         {
             if (SoundManager_Script._instance != null)
             {
@@ -693,9 +693,9 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         }
     }
 
-    public void PlayMission(GameObject temp)
+    public void PlayMission(GameObject lockOverlay)
     {
-        if (!temp.activeSelf)
+        if (!lockOverlay.activeSelf)
         {
             if (SoundManager_Script._instance != null)
             {
@@ -717,9 +717,9 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         }
     }
 
-    public void selectedLevel(int temp)
+    public void selectedLevel(int levelNumber)
     {
-        PlayerPrefs.SetInt(MyGameConstants.currentLevel, temp);
+        PlayerPrefs.SetInt(MyGameConstants.currentLevel, levelNumber);
     }
 
     public void backButton()

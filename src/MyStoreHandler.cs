@@ -68,9 +68,9 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
 		inMyStoreRewardedAds = false;
 	}
 
-	public void setTotalCoins(int temp)
+	public void setTotalCoins(int coins)
 	{
-		totalCoins = temp;
+		totalCoins = coins;
 		PlayerPrefs.SetInt("totalCoins_Earned",totalCoins);
 	}
 

@@ -14,13 +14,13 @@ public class NextAnimPlayer : MonoBehaviour {
 		}
 	}
 
-	IEnumerator delayedCutScene(GameObject temp)
+	IEnumerator delayedCutScene(GameObject mover)
 	{
-		temp.GetComponent<SWS.splineMove>().Pause(0);
+		mover.GetComponent<SWS.splineMove>().Pause(0);
 		yield return new WaitForSeconds(1);
 		Ally.GetComponent<Animator>().SetBool("newAnim",true);
 		yield return new WaitForSeconds(1);
-		temp.GetComponent<SWS.splineMove>().Resume();
+		mover.GetComponent<SWS.splineMove>().Resume();
 		nextWaypoint.GetComponent<BoxCollider>().enabled = true;
 
 	}

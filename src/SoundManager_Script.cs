@@ -45,25 +45,25 @@ public class SoundManager_Script : MonoBehaviour
 		PlayerPrefs.SetFloat(MyGameConstants.musicVolume,musicSilder.value);
 	}
 
-	public void set_AudioListinerVolume(float temp)
+	public void set_AudioListinerVolume(float volume)
 	{
-		transform.GetChild(2).GetComponent<AudioSource>().volume = temp;
-		transform.GetChild(3).GetComponent<AudioSource>().volume = temp;
-		transform.GetChild(6).GetComponent<AudioSource>().volume = temp;
-		volumeSilder.value = temp;
+		transform.GetChild(2).GetComponent<AudioSource>().volume = volume;
+		transform.GetChild(3).GetComponent<AudioSource>().volume = volume;
+		transform.GetChild(6).GetComponent<AudioSource>().volume = volume;
+		volumeSilder.value = volume;
 	}
 
-	public void set_AudioListinerMusic(float temp)
+	public void set_AudioListinerMusic(float volume)
 	{
-		transform.GetChild(0).GetComponent<AudioSource>().volume = temp;
-		transform.GetChild(4).GetComponent<AudioSource>().volume = temp/2;
-		transform.GetChild(5).GetComponent<AudioSource>().volume = temp/2;
-		musicSilder.value = temp;
+		transform.GetChild(0).GetComponent<AudioSource>().volume = volume;
+		transform.GetChild(4).GetComponent<AudioSource>().volume = volume/2;
+		transform.GetChild(5).GetComponent<AudioSource>().volume = volume/2;
+		musicSilder.value = volume;
 	}
 
-	public void playMusic_Sound(AudioClip temp)
+	public void playMusic_Sound(AudioClip clip)
 	{
-		transform.GetChild(0).GetComponent<AudioSource>().clip = temp;
+		transform.GetChild(0).GetComponent<AudioSource>().clip = clip;
 		transform.GetChild(0).GetComponent<AudioSource>().Play();
 	}
 
@@ -83,9 +83,9 @@ public class SoundManager_Script : MonoBehaviour
 		transform.GetChild(2).GetComponent<AudioSource>().Play();
 	}
 
-	public void levelFail_Or_CompleteSound(AudioClip temp)
+	public void levelFail_Or_CompleteSound(AudioClip clip)
 	{
-		transform.GetChild(3).GetComponent<AudioSource>().clip = temp;
+		transform.GetChild(3).GetComponent<AudioSource>().clip = clip;
 		transform.GetChild(3).GetComponent<AudioSource>().Play();
 	}
 
@@ -125,9 +125,9 @@ public class SoundManager_Script : MonoBehaviour
 	}
 
 
-	public void PlayFX_Passed(AudioClip temp)
+	public void PlayFX_Passed(AudioClip clip)
 	{
-		transform.GetChild(6).GetComponent<AudioSource>().clip = temp;
+		transform.GetChild(6).GetComponent<AudioSource>().clip = clip;
 		transform.GetChild(6).GetComponent<AudioSource>().Play();
 	}
 }

@@ -11,8 +11,8 @@ public class WeaponBehaiourExtension : MonoBehaviour {
 	/// 1..4 selects upper-right, lower-right, upper-left or lower-left, and any other value does
 	/// nothing. Each object shown is hidden again after 0.1 s.
 	/// </summary>
-	public void EnableMeshRenderer(int temp) {
-		switch (temp) {
+	public void EnableMeshRenderer(int side) {
+		switch (side) {
 		case 1: upperRight.SetActive (true);
 			StartCoroutine (DisableMeshRenderer (upperRight));
 			break;

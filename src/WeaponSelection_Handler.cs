@@ -89,17 +89,17 @@ public class WeaponSelection_Handler : MonoBehaviour {
 	/// Only the exact strings "Left" and "Right" change the weapon, and neither steps past an end
 	/// of the list. Any other string just re-centres the camera.
 	/// </summary>
-	public void moveState(string temp) {
+	public void moveState(string direction) {
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();
 		}
-		if (temp.Equals ("Left") && shownId > 0) {
+		if (direction.Equals ("Left") && shownId > 0) {
 			weapons [shownId].SetActive (false);
 			weaponStats [shownId].SetActive (false);
 			shownId--;
 			weapons [shownId].SetActive (true);
 			weaponStats [shownId].SetActive (true);
-		} else if (temp.Equals ("Right") && shownId < weapons.Length - 1) {
+		} else if (direction.Equals ("Right") && shownId < weapons.Length - 1) {
 			weapons [shownId].SetActive (false);
 			weaponStats [shownId].SetActive (false);
 			shownId++;
@@ -217,14 +217,14 @@ public class WeaponSelection_Handler : MonoBehaviour {
 	}
 
 	public bool CheckUnlockWeapons() {
-		bool temp = true;
+		bool allUnlocked = true;
 		// Only weapon keys 0..7 are checked. One locked weapon makes this return false.
 		for (int i = 0; i < 8; i++) {
 			if(PlayerPrefs.GetInt(MyGameConstants.weapon+i,0)==0) {
-				temp = false;
+				allUnlocked = false;
 			}
 		}
-		return temp;
+		return allUnlocked;
 	}
 
 }
