@@ -557,7 +557,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	}
 	IEnumerator delayedCoinTextShower(){
 		for (int i = 0; i <= coinPerLevel; i+=10) {
-			levelCompleteCash_Text.GetComponent<Text>().text = i + "";
+			levelCompleteCash_Text.text = i + "";
 			yield return new WaitForSeconds (0.000001f);
 		}
 	}

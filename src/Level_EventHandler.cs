@@ -90,7 +90,7 @@ public class Level_EventHandler : MonoBehaviour {
 		// The saved holding value 0 to 7 maps to weaponOrder slots 3, 4, 5, 2, 6, 7, 9 and 10,
 		// with ammo keys "1" to "6" and the defaults shown. Outside story mode level 1 skips this
 		// block.
-		if(            !(Gameplay_Script_Handler.gsh.isInStoryMode)             )
+		if(!Gameplay_Script_Handler.gsh.isInStoryMode)
 		{
 			if(Gameplay_Script_Handler.gsh.selectedLevel_Prefs!=1 && PlayerPrefs.GetInt(MyGameConstants.weaponHolding,0)==0){
 				Gameplay_Script_Handler.gsh.pw.weaponOrder[3].GetComponent<WeaponBehavior>().haveWeapon=true;

@@ -24,7 +24,6 @@ public class WeaponSelection_Handler : MonoBehaviour {
 	public float[] cameraLookAt_ZAxis;
 	public int shownId;
 	public int WeaponNumberChecker;
-	private int temp;
 	public bool inWeaponSelection;
 	public GameObject unlockAllWeapons;
 
@@ -155,8 +154,7 @@ public class WeaponSelection_Handler : MonoBehaviour {
 		if (MyStoreHandler.myStoreInstance.getTotalCoins () >= MyStoreHandler.myStoreInstance.returnCostOfProduct (9)) {
 			MyStoreHandler.myStoreInstance.setTotalCoins (MyStoreHandler.myStoreInstance.getTotalCoins () - MyStoreHandler.myStoreInstance.returnCostOfProduct (9));
 			PlayerPrefs.SetInt(MyGameConstants.gernadesQuantity,PlayerPrefs.GetInt (MyGameConstants.gernadesQuantity, 0)+1);
-			temp = PlayerPrefs.GetInt (MyGameConstants.gernadesQuantity, 0);
-			buyGrandeButton.transform.GetChild (0).GetComponent<Text> ().text = temp + "";
+			buyGrandeButton.transform.GetChild (0).GetComponent<Text> ().text = PlayerPrefs.GetInt (MyGameConstants.gernadesQuantity, 0) + "";
 			buyGrandeButton.transform.GetChild (0).GetComponent<Animation> ().Play ();
 			if (SoundManager_Script._instance != null) {
 				SoundManager_Script._instance.BonusGivenSound ();
