@@ -254,9 +254,9 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
     public void levelComplete_FailStatus(bool completed)
     {
-        StartCoroutine(delayedLevelStatusFail(completed));
+        StartCoroutine(delayedLevelStatus(completed));
     }
-    IEnumerator delayedLevelStatusFail(bool completed)  {
+    IEnumerator delayedLevelStatus(bool completed)  {
 		hide_all_game_play_buttons ();
 		yield return new  WaitForSeconds (2f);
 		if (NPCRegistry.npcReg.Npcs.Count>0) {

@@ -45,12 +45,12 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
 
 	void OnEnable()
 	{
-		ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
+		ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted;
 	}
 	
 	void OnDisable()
 	{
-		ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
+		ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted;
 	}
 
 	public void initStore()
@@ -106,11 +106,11 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
 
 	public void showRewardedAd()
 	{
-		AMenu.reward_call_back = () => rewardedAdCompleted2();
+		AMenu.reward_call_back = () => rewardedAdCompleted();
 		ConsoliGSSUtills.showRewardedVideo();
 	}
 
-	void rewardedAdCompleted2()
+	void rewardedAdCompleted()
 	{
 		if(inMyStoreRewardedAds)
 		{
