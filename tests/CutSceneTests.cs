@@ -5,7 +5,7 @@ using static Play;
 public class CutSceneTests
 {
 	[Fact]
-	public void Job22_PreGameCutSceneRunsToTheCampaign()
+	public void PreGameCutSceneRunsToTheCampaign()
 	{
 		Fresh();
 		Load(4);
@@ -39,7 +39,7 @@ public class CutSceneTests
 	}
 
 	[Fact]
-	public void Job23_SurvivalGunSelectionSwitchesScreensAndArmsTheChosenGun()
+	public void SurvivalGunSelectionSwitchesScreensAndArmsTheChosenGun()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.unlockedLevels, 5);

@@ -15,7 +15,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job11_GameplayStartShowsLevelEnvironmentRainLoadingAndObjective()
+	public void GameplayStartShowsLevelEnvironmentRainLoadingAndObjective()
 	{
 		Fresh();
 		Level(2);
@@ -62,7 +62,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job12_LevelSetupRestoresWeaponsAmmoAndGrenades()
+	public void LevelSetupRestoresWeaponsAmmoAndGrenades()
 	{
 		Fresh();
 		Load(1);
@@ -136,7 +136,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job13_ObjectiveOkShowsButtonsAndEnablesEnemiesSecondaryDialogOpensAndCloses()
+	public void ObjectiveOkShowsButtonsAndEnablesEnemiesSecondaryDialogOpensAndCloses()
 	{
 		Fresh();
 		Level(2);
@@ -153,7 +153,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job14_EnemyDeathsCountDownAndTheLevelCompletesThreeSecondsAfterTheLast()
+	public void EnemyDeathsCountDownAndTheLevelCompletesThreeSecondsAfterTheLast()
 	{
 		Fresh();
 		Level(2);
@@ -201,7 +201,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job15_WaveLevelRunsThreeWavesThenCompletes()
+	public void WaveLevelRunsThreeWavesThenCompletes()
 	{
 		Fresh();
 		Level(18);
@@ -221,7 +221,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job16_LevelCompleteUnlocksPaysRateUsOnceAndNextReturnsToSelection()
+	public void LevelCompleteUnlocksPaysRateUsOnceAndNextReturnsToSelection()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.unlockedLevels, 3);
@@ -264,7 +264,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job17_LevelFailShowsFailDialogRemovesNpcsAndRestartOrHome()
+	public void LevelFailShowsFailDialogRemovesNpcsAndRestartOrHome()
 	{
 		Fresh();
 		Level(2);
@@ -285,7 +285,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job18_PauseAndResume()
+	public void PauseAndResume()
 	{
 		Fresh();
 		Level(2);
@@ -306,7 +306,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job19_AmmoAndGrenadesForCoinsOrRewardedVideos()
+	public void AmmoAndGrenadesForCoinsOrRewardedVideos()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.gernadesQuantity, 3);
@@ -334,7 +334,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job20_HitEffectsFadeAndSwitchOff()
+	public void HitEffectsFadeAndSwitchOff()
 	{
 		Fresh();
 		Level(2);
@@ -354,7 +354,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Job21_LevelTriggers()
+	public void LevelTriggers()
 	{
 		Fresh();
 		Level(6);

@@ -8,7 +8,7 @@ public class MenuTests
 	static AudioSource Audio(int child) { return Find("audio" + child).GetComponent<AudioSource>(); }
 
 	[Fact]
-	public void Job02_MenuStartsWithLoadingMusicBannerCoinsVolumesAndButtons()
+	public void MenuStartsWithLoadingMusicBannerCoinsVolumesAndButtons()
 	{
 		Fresh();
 		PlayerPrefs.SetFloat(MyGameConstants.fxVolume, 0.4f);
@@ -63,7 +63,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job03_SettingsQualityAndVolumeSliders()
+	public void SettingsQualityAndVolumeSliders()
 	{
 		Fresh();
 		Load(1);
@@ -88,7 +88,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job04_AboutRateAndLinks()
+	public void AboutRateAndLinks()
 	{
 		Fresh();
 		Load(1);
@@ -109,7 +109,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job05_SelectionScrollsToNewestLevelAndShowsUnlocks()
+	public void SelectionScrollsToNewestLevelAndShowsUnlocks()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.unlockedLevels, 5);
@@ -133,7 +133,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job06_StartingALevelMissionOrSurvival()
+	public void StartingALevelMissionOrSurvival()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.weaponHolding, 2);
@@ -174,7 +174,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job07_WeaponSelectionBrowseUnlockGrenadeAndSelect()
+	public void WeaponSelectionBrowseUnlockGrenadeAndSelect()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.unlockedLevels, 2);
@@ -227,7 +227,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job08_CoinStoreVideoRewardAndUnpaidPurchases()
+	public void CoinStoreVideoRewardAndUnpaidPurchases()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.unlockedLevels, 2);
@@ -290,7 +290,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job09_RewardedAdUnlocksTheNextLevelUntilAllAreOpen()
+	public void RewardedAdUnlocksTheNextLevelUntilAllAreOpen()
 	{
 		Fresh();
 		PlayerPrefs.SetInt(MyGameConstants.unlockedLevels, 23);
@@ -304,7 +304,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job10_MenuPurchasesUnpaidChangeNothingPaidUnlock()
+	public void MenuPurchasesUnpaidChangeNothingPaidUnlock()
 	{
 		Fresh();
 		Load(1);

@@ -5,7 +5,7 @@ using static Play;
 public class SplashTests
 {
 	[Fact]
-	public void Job01_SplashPlaysTheFlaggedMovieClearsTheStoreRequestAndLoadsTheMenu()
+	public void SplashPlaysTheFlaggedMovieClearsTheStoreRequestAndLoadsTheMenu()
 	{
 		Fresh();
 		Load(0);
